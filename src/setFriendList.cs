@@ -223,7 +223,7 @@ namespace OriginTool
                     myWebClient.Encoding = System.Text.Encoding.UTF8;
                     using (WebClient wc = myWebClient)
                     {
-                        string html = wc.DownloadString("https://rulelist.example/swbuild/hosts_rulelist.html");
+                        string html = wc.DownloadString(System.Configuration.ConfigurationManager.AppSettings["RuleListUrl"]);
                         Regex r1 = new Regex("<p class=\"RuleList1\">(?<RuleList1>.*?)</p>");
                         Regex r2 = new Regex("<p class=\"RuleList2\">(?<RuleList2>.*?)</p>");
                         Regex r3 = new Regex("<p class=\"RuleList3\">(?<RuleList3>.*?)</p>");
