@@ -208,7 +208,7 @@ namespace FriendListFix.Tests
         }
 
         [Fact]
-        public void Fix_WithNoAddressSelected_LeavesHostsAlone()
+        public void Fix_WithNoAddressChosen_LeavesHostsAlone()
         {
             Serve();
             Open();
