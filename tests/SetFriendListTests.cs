@@ -68,10 +68,11 @@ namespace FriendListFix.Tests
         }
 
         /// <summary>
-        /// Shows the window, which runs Load, and waits until its refresh has filled the list.
+        /// Serves the page, shows the window, which runs Load, and waits until its refresh has filled the list.
         /// </summary>
         void Open()
         {
+            Serve();
             window = new setFriendList();
             window.Show();
             WaitFor(() => !Get<Label>("Tip_Label").Visible);
@@ -151,7 +152,6 @@ namespace FriendListFix.Tests
         [Fact]
         public void Load_StylesFixButton_AndFillsListFromThePage()
         {
-            Serve();
             Open();
             var fix = Get<Button>("Fix_Btn");
             Assert.Equal(FlatStyle.Flat, fix.FlatStyle);
@@ -165,7 +165,6 @@ namespace FriendListFix.Tests
         [Fact]
         public void RefreshButton_LoadsTheChangedPage()
         {
-            Serve();
             Open();
             page = "<p class=\"RuleList2\">203.0.113.9\t\t测试三</p><p class=\"UpdateDate\">2026.12.02</p>";
             WaitFor(() => Items().Length == 2 && !Get<Label>("Tip_Label").Visible, () => Get<Button>("update_Btn").PerformClick());
@@ -186,7 +185,6 @@ namespace FriendListFix.Tests
         [Fact]
         public void Fix_WritesTheSevenRules_AndASecondFixReplacesThem()
         {
-            Serve();
             Open();
             Fix(1);
             Assert.Equal(Rules("192.0.2.1"), FixLines());
@@ -199,7 +197,6 @@ namespace FriendListFix.Tests
         [Fact]
         public void DoubleClickOnARow_Fixes()
         {
-            Serve();
             Open();
             var list = Get<ListBox>("ProxyHostsList");
             list.SelectedIndex = 2;
@@ -210,7 +207,6 @@ namespace FriendListFix.Tests
         [Fact]
         public void Fix_WithNoAddressChosen_LeavesHostsAlone()
         {
-            Serve();
             Open();
             Act(() => Get<Button>("Fix_Btn").PerformClick());
             Fix(0);
@@ -225,7 +221,6 @@ namespace FriendListFix.Tests
         [Fact]
         public void CloseAndMinimizeButtons()
         {
-            Serve();
             Open();
             WaitFor(() => window.WindowState == FormWindowState.Minimized, Get<Button>("min_Btn").PerformClick);
             Get<Button>("close_Btn").PerformClick();
@@ -235,7 +230,6 @@ namespace FriendListFix.Tests
         [Fact]
         public void MouseDownOnTitle_DragsWithoutError()
         {
-            Serve();
             Open();
             Raise(Get<Label>("title"), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
             Raise(window, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
