@@ -72,20 +72,7 @@ namespace OriginTool
             string str = "rtm.tnt-ea.com #OT";
             if (ProxyHostsList.SelectedItems.Count != 0)//判断是否选择
             {
-                // If an earlier fix exists, remove all seven entries before writing. Otherwise
-                // repeated fixes would stack duplicate lines.
-                if (Tool.Checkrepeathostsip(str))//检查是否有解析设置
-                {
-                    for (int i = 0; i < Ruleurls.Length; i++)
-                    {
-                        Tool.Recoveryhosts(Ruleurls[i]);
-                    }
-                    setHosts(str);//进行设置
-                }
-                else
-                {
-                    setHosts(str);//进行设置
-                }
+                setHosts(str);//进行设置
             }
             else
             {
@@ -135,9 +122,19 @@ namespace OriginTool
                 }
                 // Write the parsed address's canonical text rather than the trimmed list text.
                 ProxyHostsList_val = proxyAddress.ToString();
-                // Clear the read-only attribute first, or opening the file for append throws. The
-                // attribute is not restored afterwards.
+                // Clear the read-only attribute first, or removing an earlier fix or opening the
+                // file for append throws. The attribute is not restored afterwards.
                 File.SetAttributes(hostpath, File.GetAttributes(hostpath) & ~FileAttributes.ReadOnly);
+                // If an earlier fix exists, remove all seven entries before writing. Otherwise
+                // repeated fixes would stack duplicate lines. This runs only once the selection
+                // has passed the checks above, so a rejected one keeps the earlier fix.
+                if (Tool.Checkrepeathostsip(ruleURL))//检查是否有解析设置
+                {
+                    for (int i = 0; i < Ruleurls.Length; i++)
+                    {
+                        Tool.Recoveryhosts(Ruleurls[i]);
+                    }
+                }
                 FileStream fr1 = new FileStream(hostpath, FileMode.Append);
                 StreamWriter sw = new StreamWriter(fr1, Encoding.UTF8);
                 bool result = false;
@@ -279,8 +276,8 @@ namespace OriginTool
                         {
                             Tip_Label.Visible = false;
                         }));
-                        // Only a full successful parse sets this flag. The download-error path
-                        // leaves it unchanged.
+                        // Only a full successful parse sets this flag. The download-error and
+                        // no-network paths clear it.
                         isRefreshOK = true;
                         update_Btn.Invoke(new Action(() =>
                         {
@@ -300,6 +297,7 @@ namespace OriginTool
                     {
                         Tip_Label.Visible = false;
                     }));
+                    isRefreshOK = false;
                     System.Windows.Forms.MessageBox.Show(ex1, "更新数据错误", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 
                 }
@@ -329,14 +327,21 @@ namespace OriginTool
             update_Btn.Enabled = false;
 
             UpdataDate_TiP.Text = "刷新中";
-            Thread refreshThread = new Thread(new ThreadStart(RefreshRuleList));
+            // The flag is checked only once this refresh has ended, on the UI thread through Invoke.
+            Thread refreshThread = new Thread(new ThreadStart(() =>
+            {
+                RefreshRuleList();
+                update_Btn.Invoke(new Action(() =>
+                {
+                    if (!isRefreshOK)
+                    {
+                        MessageBox.Show("更新失败！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        update_Btn.Enabled = true;
+                    }
+                }));
+            }));
             refreshThread.IsBackground = true;
             refreshThread.Start();
-            if (!isRefreshOK)
-            {
-                MessageBox.Show("更新失败！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                update_Btn.Enabled = true;
-            }
         }
         #region 窗体移动
         /// <summary>

@@ -171,6 +171,13 @@ namespace FriendListFix.Tests
             Assert.Equal(new[] { "IP地址\t\t地区", "203.0.113.9\t\t测试三" }, Items());
             Assert.Equal("2026.12.02", Get<Label>("UpdataDate_TiP").Text);
             Assert.True(Get<Button>("update_Btn").Enabled);
+            Assert.Empty(dialogs);
+
+            // A failed refresh after a good one reports 更新失败 once it ends, and enables the button again.
+            server.Close();
+            WaitFor(() => dialogs.Count == 2 && Get<Button>("update_Btn").Enabled, () => Get<Button>("update_Btn").PerformClick());
+            Assert.StartsWith("尝试获取最新数据时出现错误！", dialogs[0]);
+            Assert.Equal("更新失败！", dialogs[1]);
         }
 
         [Fact]
