@@ -104,7 +104,7 @@ namespace OriginTool
             this.update_Btn.Size = new System.Drawing.Size(18, 18);
             this.update_Btn.TabIndex = 6;
             this.update_Btn.UseVisualStyleBackColor = false;
-            this.update_Btn.Click += new System.EventHandler(this.button1_Click);
+            this.update_Btn.Click += new System.EventHandler(this.update_Btn_Click);
             // 
             // Tip_Label
             // 

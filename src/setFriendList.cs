@@ -318,7 +318,7 @@ namespace OriginTool
         }
 
         //刷新
-        private void button1_Click(object sender, EventArgs e)
+        private void update_Btn_Click(object sender, EventArgs e)
         {
             // Clearing here and again at the start of RefreshRuleList means the list is empty
             // while the download runs.
