@@ -27,8 +27,7 @@ namespace OriginTool
         private void setFriendList_Load(object sender, EventArgs e)
         {
             //保存按钮样式
-            Tool su = new Tool();
-            su.Metrostyle(Fix_Btn);
+            new Tool().Metrostyle(Fix_Btn);
 
             UpdataDate_TiP.Text = "刷新中";
             Thread refreshThread = new Thread(new ThreadStart(RefreshRuleList));
@@ -67,12 +66,9 @@ namespace OriginTool
         
         private void Fix_Btn_Click(object sender, EventArgs e)
         {
-            // This is the same text as Ruleurls[0]. Its presence is used as the marker that an
-            // earlier fix was applied.
-            string str = "rtm.tnt-ea.com #OT";
             if (ProxyHostsList.SelectedItems.Count != 0)//判断是否选择
             {
-                setHosts(str);//进行设置
+                setHosts(Ruleurls[0]);//进行设置
             }
             else
             {
@@ -87,8 +83,7 @@ namespace OriginTool
         {
             string hostpath = @"C:\WINDOWS\system32\drivers\etc\hosts";
             int num_index = ProxyHostsList.SelectedIndex;//获取选择的行
-            string item = ProxyHostsList.SelectedItem.ToString();//获取选择的值
-            string ProxyHostsList_val = item;
+            string ProxyHostsList_val = ProxyHostsList.SelectedItem.ToString();//获取选择的值
             // Row 0 is always the first row RefreshRuleList adds: either the column header or a
             // failure message. Neither holds an address, so it is rejected here.
             if (num_index != 0)
@@ -173,7 +168,6 @@ namespace OriginTool
                 catch (Exception exp)
                 {
                     System.Windows.Forms.MessageBox.Show(exp.ToString());
-                    result = false;
                 }
                 finally
                 {
@@ -216,10 +210,9 @@ namespace OriginTool
             {
                 try
                 {
-                    WebClient myWebClient = new WebClient();
-                    myWebClient.Encoding = System.Text.Encoding.UTF8;
-                    using (WebClient wc = myWebClient)
+                    using (WebClient wc = new WebClient())
                     {
+                        wc.Encoding = Encoding.UTF8;
                         string html = wc.DownloadString(System.Configuration.ConfigurationManager.AppSettings["RuleListUrl"]);
                         Regex r1 = new Regex("<p class=\"RuleList1\">(?<RuleList1>.*?)</p>");
                         Regex r2 = new Regex("<p class=\"RuleList2\">(?<RuleList2>.*?)</p>");
@@ -256,7 +249,7 @@ namespace OriginTool
 
                         UpdataDate_TiP.Invoke(new Action(() =>
                         {
-                            UpdataDate_TiP.Text = Udate.ToString();
+                            UpdataDate_TiP.Text = Udate;
                         }));
 
                         for (int i = 1; i < RLIST.Length; i++)
@@ -267,7 +260,7 @@ namespace OriginTool
                                 // UI thread has run it, so i is read before the next increment.
                                 ProxyHostsList.Invoke(new Action(() =>
                                 {
-                                    ProxyHostsList.Items.Add(RLIST[i].ToString());
+                                    ProxyHostsList.Items.Add(RLIST[i]);
                                 }));
                             }
                         }
