@@ -11,7 +11,7 @@ using System.Threading;
 
 namespace OriginTool
 {
-    public partial class setFriendList : System.Windows.Forms.Form
+    public partial class setFriendList : Form
     {
         public setFriendList()
         {
@@ -167,7 +167,7 @@ namespace OriginTool
                 }
                 catch (Exception exp)
                 {
-                    System.Windows.Forms.MessageBox.Show(exp.ToString());
+                    MessageBox.Show(exp.ToString());
                 }
                 finally
                 {
@@ -291,7 +291,7 @@ namespace OriginTool
                         Tip_Label.Visible = false;
                     }));
                     isRefreshOK = false;
-                    System.Windows.Forms.MessageBox.Show(ex1, "更新数据错误", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                    MessageBox.Show(ex1, "更新数据错误", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 }
             }
@@ -341,14 +341,14 @@ namespace OriginTool
         /// Releasing the mouse capture, then sending a non-client button-down on the caption, makes
         /// the borderless window drag as if by a title bar.
         /// </summary>
-        private void title_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+        private void title_MouseDown(object sender, MouseEventArgs e)
         {
             ReleaseCapture();
             // Handle.ToInt32 narrows the handle to 32 bits to match the int parameters of this
             // SendMessage declaration.
             SendMessage(this.Handle.ToInt32(), WM_NCLBUTTONDOWN, HTCAPTION, 0);
         }
-        private void setFriendList_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+        private void setFriendList_MouseDown(object sender, MouseEventArgs e)
         {
             ReleaseCapture();
             SendMessage(this.Handle.ToInt32(), WM_NCLBUTTONDOWN, HTCAPTION, 0);
