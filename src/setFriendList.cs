@@ -130,8 +130,8 @@ namespace OriginTool
                         Tool.Recoveryhosts(Ruleurls[i]);
                     }
                 }
-                FileStream fr1 = new FileStream(hostpath, FileMode.Append);
-                StreamWriter sw = new StreamWriter(fr1, Encoding.UTF8);
+                FileStream hostsStream = new FileStream(hostpath, FileMode.Append);
+                StreamWriter sw = new StreamWriter(hostsStream, Encoding.UTF8);
                 bool result = false;
                 try
                 {
@@ -177,9 +177,9 @@ namespace OriginTool
                     {
                         sw.Close();
                     }
-                    if (fr1 != null)
+                    if (hostsStream != null)
                     {
-                        fr1.Close();
+                        hostsStream.Close();
                     }
                 }
                 if (result)
@@ -280,7 +280,7 @@ namespace OriginTool
                 }
                 catch (Exception ex) //获取最新数据时出现错误
                 {
-                    string ex1 = string.Format("尝试获取最新数据时出现错误！\n\n以下是错误报告：\n{0}", ex.ToString());
+                    string errorReport = string.Format("尝试获取最新数据时出现错误！\n\n以下是错误报告：\n{0}", ex.ToString());
                     ProxyHostsList.Invoke(new Action(() =>
                     {
                         ProxyHostsList.Items.Add("获取最新数据失败！");
@@ -291,7 +291,7 @@ namespace OriginTool
                         Tip_Label.Visible = false;
                     }));
                     isRefreshOK = false;
-                    MessageBox.Show(ex1, "更新数据错误", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(errorReport, "更新数据错误", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 }
             }
