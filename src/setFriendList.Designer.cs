@@ -21,7 +21,7 @@ namespace OriginTool
             this.ProxyHostsList = new System.Windows.Forms.ListBox();
             this.Fix_Btn = new System.Windows.Forms.Button();
             this.TiP = new System.Windows.Forms.Label();
-            this.UpdataDate_TiP = new System.Windows.Forms.Label();
+            this.UpdateDate_TiP = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.update_Btn = new System.Windows.Forms.Button();
             this.Tip_Label = new System.Windows.Forms.Label();
@@ -64,17 +64,17 @@ namespace OriginTool
             this.TiP.TabIndex = 2;
             this.TiP.Text = "更新时间";
             // 
-            // UpdataDate_TiP
+            // UpdateDate_TiP
             // 
-            this.UpdataDate_TiP.BackColor = System.Drawing.Color.Transparent;
-            this.UpdataDate_TiP.Font = new System.Drawing.Font("微软雅黑", 9F);
-            this.UpdataDate_TiP.ForeColor = System.Drawing.Color.White;
-            this.UpdataDate_TiP.Location = new System.Drawing.Point(207, 126);
-            this.UpdataDate_TiP.Name = "UpdataDate_TiP";
-            this.UpdataDate_TiP.Size = new System.Drawing.Size(70, 17);
-            this.UpdataDate_TiP.TabIndex = 3;
-            this.UpdataDate_TiP.Text = "0000.00.00";
-            this.UpdataDate_TiP.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.UpdateDate_TiP.BackColor = System.Drawing.Color.Transparent;
+            this.UpdateDate_TiP.Font = new System.Drawing.Font("微软雅黑", 9F);
+            this.UpdateDate_TiP.ForeColor = System.Drawing.Color.White;
+            this.UpdateDate_TiP.Location = new System.Drawing.Point(207, 126);
+            this.UpdateDate_TiP.Name = "UpdateDate_TiP";
+            this.UpdateDate_TiP.Size = new System.Drawing.Size(70, 17);
+            this.UpdateDate_TiP.TabIndex = 3;
+            this.UpdateDate_TiP.Text = "0000.00.00";
+            this.UpdateDate_TiP.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // label1
             // 
@@ -177,7 +177,7 @@ namespace OriginTool
             this.Controls.Add(this.Tip_Label);
             this.Controls.Add(this.update_Btn);
             this.Controls.Add(this.label1);
-            this.Controls.Add(this.UpdataDate_TiP);
+            this.Controls.Add(this.UpdateDate_TiP);
             this.Controls.Add(this.TiP);
             this.Controls.Add(this.Fix_Btn);
             this.Controls.Add(this.ProxyHostsList);
@@ -197,7 +197,7 @@ namespace OriginTool
         private System.Windows.Forms.ListBox ProxyHostsList;
         private System.Windows.Forms.Button Fix_Btn;
         private System.Windows.Forms.Label TiP;
-        private System.Windows.Forms.Label UpdataDate_TiP;
+        private System.Windows.Forms.Label UpdateDate_TiP;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Button update_Btn;
         private System.Windows.Forms.Label Tip_Label;

@@ -29,7 +29,7 @@ namespace OriginTool
             //保存按钮样式
             new Tool().Metrostyle(Fix_Btn);
 
-            UpdataDate_TiP.Text = "刷新中";
+            UpdateDate_TiP.Text = "刷新中";
             Thread refreshThread = new Thread(new ThreadStart(RefreshRuleList));
             refreshThread.IsBackground = true;
             refreshThread.Start();
@@ -247,9 +247,9 @@ namespace OriginTool
                             ProxyHostsList.Items.Add("IP地址\t\t地区");
                         }));
 
-                        UpdataDate_TiP.Invoke(new Action(() =>
+                        UpdateDate_TiP.Invoke(new Action(() =>
                         {
-                            UpdataDate_TiP.Text = Udate;
+                            UpdateDate_TiP.Text = Udate;
                         }));
 
                         for (int i = 1; i < RLIST.Length; i++)
@@ -319,7 +319,7 @@ namespace OriginTool
             Tip_Label.Visible = true;
             update_Btn.Enabled = false;
 
-            UpdataDate_TiP.Text = "刷新中";
+            UpdateDate_TiP.Text = "刷新中";
             // The flag is checked only once this refresh has ended, on the UI thread through Invoke.
             Thread refreshThread = new Thread(new ThreadStart(() =>
             {

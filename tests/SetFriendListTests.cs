@@ -157,7 +157,7 @@ namespace FriendListFix.Tests
             Assert.Equal(FlatStyle.Flat, fix.FlatStyle);
             Assert.Equal(0, fix.FlatAppearance.BorderSize);
             Assert.Equal(new[] { "IP地址\t\t地区", "192.0.2.1\t\t测试一", "198.51.100.2\t\t北京", "not-an-address\t\t测试二" }, Items());
-            Assert.Equal("2026.12.01", Get<Label>("UpdataDate_TiP").Text);
+            Assert.Equal("2026.12.01", Get<Label>("UpdateDate_TiP").Text);
             Assert.True(Get<Button>("update_Btn").Enabled);
             Assert.Empty(dialogs);
         }
@@ -169,7 +169,7 @@ namespace FriendListFix.Tests
             page = "<p class=\"RuleList2\">203.0.113.9\t\t测试三</p><p class=\"UpdateDate\">2026.12.02</p>";
             WaitFor(() => Items().Length == 2 && !Get<Label>("Tip_Label").Visible, () => Get<Button>("update_Btn").PerformClick());
             Assert.Equal(new[] { "IP地址\t\t地区", "203.0.113.9\t\t测试三" }, Items());
-            Assert.Equal("2026.12.02", Get<Label>("UpdataDate_TiP").Text);
+            Assert.Equal("2026.12.02", Get<Label>("UpdateDate_TiP").Text);
             Assert.True(Get<Button>("update_Btn").Enabled);
             Assert.Empty(dialogs);
 
